@@ -8,7 +8,7 @@ namespace Lanlefen.Plugin.Entities.Pkcs11
     /// </summary>
     public class Token
     {
-        public Slot Slot;
+        public ISlot Slot;
 
         public string ManufacturerId { get; set; }
 
@@ -18,7 +18,7 @@ namespace Lanlefen.Plugin.Entities.Pkcs11
 
         public string Label { get; set; }
 
-        public Token(Slot slot, string manufacturerId, string model, string serialNumber, string label)
+        public Token(ISlot slot, string manufacturerId, string model, string serialNumber, string label)
         {
             // A slot is required; the other fields may be null.
             if ((object)slot == null)
