@@ -237,19 +237,19 @@ namespace Lanlefen.Plugin.RestrictedFileBrowser
             }
             else
             {
-                if (fullPath.EndsWith("\\"))
+                if (fullPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
                     fullPath = fullPath.Substring(0, fullPath.Length - 1);
                 }
 
-                var indexOfSlash = fullPath.LastIndexOf('\\');
+                var indexOfSlash = fullPath.LastIndexOf(Path.DirectorySeparatorChar);
                 if (indexOfSlash >= 0)
                 {
                     linkText = fullPath.Substring(indexOfSlash + 1);
                 }
                 else
                 {
-                    // With no backslash, takes the text after a drive colon, e.g. "C:file" gives
+                    // With no separator, takes the text after a drive colon, e.g. "C:file" gives
                     // "file"; with neither it returns an empty string.
                     indexOfSlash = fullPath.LastIndexOf(":");
                     if (indexOfSlash >= 0)
