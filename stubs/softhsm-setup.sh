@@ -16,7 +16,7 @@ make_token() {
     export SOFTHSM2_CONF=$folder/softhsm2.conf
     softhsm2-util --init-token --free --label "$label" --so-pin 5678 --pin 1234 > /dev/null
     openssl genpkey -algorithm RSA -pkeyopt rsa_keygen_bits:2048 -out "$folder/key.pem" 2> /dev/null
-    printf '[ca]\ndefault_ca = ca\n[ca]\ndatabase = %s\nnew_certs_dir = %s\nserial = %s\ndefault_md = sha256\npolicy = policy\n[policy]\ncommonName = supplied\n' \
+    printf '[ca]\ndefault_ca = own\n[own]\ndatabase = %s\nnew_certs_dir = %s\nserial = %s\ndefault_md = sha256\npolicy = policy\n[policy]\ncommonName = supplied\n' \
         "$folder/index.txt" "$folder" "$folder/serial" > "$folder/ca.conf"
     touch "$folder/index.txt"
     openssl rand -hex 8 > "$folder/serial"

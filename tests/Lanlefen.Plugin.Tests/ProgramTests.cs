@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Security.Cryptography;
 using System.Text;
 using Xunit;
 
@@ -11,12 +12,52 @@ namespace Lanlefen.Plugin.Tests
     /// </summary>
     public class ProgramTests
     {
+        internal const string SoftHsm = "/usr/lib/softhsm/libsofthsm2.so";
+        private static readonly string tokenFolder = Path.GetDirectoryName(Environment.GetEnvironmentVariable("SOFTHSM2_CONF"));
+
         [Fact]
         public void GetVersionAndUnknownTasksReplyWithThePluginVersion()
         {
             foreach (string task in new[] { "GetVersion", "Nonsense" })
             {
                 Assert.Contains("~PluginVersion~:~1.1.1.1~", Run("{\"PluginTask\":\"" + task + "\"}"));
+            }
+        }
+
+        [Fact]
+        public void GetThumbprintGivesTheSha1OfTheCertificateOnTheToken()
+        {
+            byte[] certificate = File.ReadAllBytes(Path.Combine(tokenFolder, "cert.der"));
+            string thumbprint = BitConverter.ToString(SHA1.Create().ComputeHash(certificate)).Replace("-", "");
+
+            Assert.Contains("~CertificateThumbprint~:~" + thumbprint + "~", Run("{\"PluginTask\":\"GetThumbprint\",\"DllName\":\"" + SoftHsm + "\"}"));
+        }
+
+        [Fact]
+        public void GetTokenDetailsGivesTheCertificateAndTokenDetails()
+        {
+            string reply = Run("{\"PluginTask\":\"GetTokenDetails\",\"DllName\":\"" + SoftHsm + "\"}");
+
+            Assert.Contains("~SubjectName~:~CN=Lanlefen Test Signer~", reply);
+            Assert.Contains("~Issuer~:~CN=Lanlefen Test Signer~", reply);
+            Assert.Contains("~ValidFrom~:~" + DateTime.Now.ToString("yyyy-MM-dd"), reply);
+            Assert.Contains("~ValidTo~:~" + DateTime.Now.AddDays(365).ToString("yyyy-MM-dd"), reply);
+            Assert.Matches("~CertificateSerialNumber~:~[0-9A-F]{16,18}~", reply);
+            Assert.Matches("~TokenSerialNumber~:~[0-9a-f]{16}~", reply);
+            Assert.Contains("~TokenSupplier~:~SoftHSM project~", reply);
+            Assert.Contains("~ErrorMessage~:null", reply);
+        }
+
+        [Fact]
+        public void AnExpiredCertificateOrAWrongLibraryGiveAnError()
+        {
+            string expired = Path.Combine(tokenFolder, "..", "expired", "softhsm2.conf");
+            foreach (string task in new[] { "GetThumbprint", "GetTokenDetails" })
+            {
+                Assert.Contains("~ErrorMessage~:~Error 9000-0110: The certificate on the token expired on ",
+                    Run("{\"PluginTask\":\"" + task + "\",\"DllName\":\"" + SoftHsm + "\"}", expired));
+                Assert.Contains("~ErrorMessage~:~Error 9000-0106: The PKCS#11 library '/no/such/pkcs11.so' could not be loaded.",
+                    Run("{\"PluginTask\":\"" + task + "\",\"DllName\":\"/no/such/pkcs11.so\"}"));
             }
         }
 

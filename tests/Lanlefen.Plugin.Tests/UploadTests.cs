@@ -1,0 +1,77 @@
+using Lanlefen.Plugin.Entities.Json;
+using Lanlefen.Plugin.RestrictedFileBrowser;
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Lanlefen.Plugin.Tests
+{
+    /// <summary>
+    /// Uploads to the stand-in web application (stubs/webapp.py), which stores what it receives in WEBAPP_FOLDER.
+    /// </summary>
+    public class UploadTests : IDisposable
+    {
+        private const string WebApplication = "http://localhost:49991";
+        private static readonly string stored = Environment.GetEnvironmentVariable("WEBAPP_FOLDER");
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "upload-" + Guid.NewGuid().ToString("N"));
+
+        public UploadTests()
+        {
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        private string WriteLines(string name, int count)
+        {
+            string path = Path.Combine(folder, name);
+            File.WriteAllLines(path, Enumerable.Range(1, count).Select(i => "line " + i + "," + name));
+            return path;
+        }
+
+        [Fact]
+        public void FileUploaderReplacesTheStoredFileWithAllBlocksInOrder()
+        {
+            string token = Guid.NewGuid().ToString();
+            string path = WriteLines("blocks.csv", 2500);
+            File.WriteAllText(Path.Combine(stored, token + "_blocks.csv"), "an earlier upload\n");
+
+            FileUploader uploader = new FileUploader("blocks.csv", path, token, WebApplication + "/WorkflowRuntime/LanleFenRuntimeService.asmx");
+            uploader.InitUpload();
+            uploader.UploadDataSlices(new BackgroundWorker { WorkerReportsProgress = true }, 1000);
+
+            Assert.Equal(File.ReadAllText(path), File.ReadAllText(Path.Combine(stored, token + "_blocks.csv")));
+        }
+
+        [Theory]
+        [InlineData("/UploadFile.aspx", "", "form.txt")]
+        [InlineData("/api/upload", "Bearer abc", "bearer.txt")]
+        [InlineData("/WorkflowRuntime/LanleFenRuntimeService.asmx", "6f9619ff-8b86-d011-b42d-00c04fc964ff", "service.txt")]
+        public void APickedFileReachesTheWebApplication(string url, string bearerToken, string name)
+        {
+            string path = WriteLines(name, 1200);
+            Request request = new Request { StartDirectory = folder, Url = WebApplication + url, BearerToken = bearerToken };
+
+            Response response = ScreenUser.RunTask("UploadFromRestrictedFolder", request, form =>
+            {
+                TreeView tree = ScreenUser.Controls(form).OfType<TreeView>().Single();
+                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(node => node.Text.StartsWith(name + " "));
+                ScreenUser.Click(form, "Upload File");
+            });
+
+            Assert.Equal(name, response.SelectedFileName);
+            string storedName = bearerToken.StartsWith("Bearer") || bearerToken == "" ? name : bearerToken + "_" + name;
+            Assert.Equal(File.ReadAllText(path), File.ReadAllText(Path.Combine(stored, storedName)));
+            if (bearerToken.StartsWith("Bearer"))
+            {
+                Assert.Contains(url + "?submissionId=" + response.SubmissionId + " Bearer abc", File.ReadAllLines(Path.Combine(stored, "requests.log")));
+            }
+        }
+    }
+}
