@@ -50,10 +50,10 @@ namespace Lanlefen.Plugin.Tests
         }
 
         [Theory]
-        [InlineData("/UploadFile.aspx", "", "form.txt")]
-        [InlineData("/api/upload", "Bearer abc", "bearer.txt")]
-        [InlineData("/WorkflowRuntime/LanleFenRuntimeService.asmx", "6f9619ff-8b86-d011-b42d-00c04fc964ff", "service.txt")]
-        public void APickedFileReachesTheWebApplication(string url, string bearerToken, string name)
+        [InlineData("/UploadFile.aspx", "", "form.txt", "form.txt")]
+        [InlineData("/api/upload", "Bearer abc", "bearer.txt", "bearer.txt")]
+        [InlineData("/WorkflowRuntime/LanleFenRuntimeService.asmx", "6f9619ff-8b86-d011-b42d-00c04fc964ff", "service.txt", "6f9619ff-8b86-d011-b42d-00c04fc964ff_service.txt")]
+        public void APickedFileReachesTheWebApplication(string url, string bearerToken, string name, string storedName)
         {
             string path = WriteLines(name, 1200);
             Request request = new Request { StartDirectory = folder, Url = WebApplication + url, BearerToken = bearerToken };
@@ -66,7 +66,6 @@ namespace Lanlefen.Plugin.Tests
             });
 
             Assert.Equal(name, response.SelectedFileName);
-            string storedName = bearerToken.StartsWith("Bearer") || bearerToken == "" ? name : bearerToken + "_" + name;
             Assert.Equal(File.ReadAllText(path), File.ReadAllText(Path.Combine(stored, storedName)));
             if (bearerToken.StartsWith("Bearer"))
             {
