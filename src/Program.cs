@@ -163,11 +163,11 @@ namespace Lanlefen.Plugin
                     }
                     catch (ApplicationException ex)
                     {
-                        response.Base64Signature = ex.Message;
+                        response.ErrorMessage = ex.Message;
                     }
                     catch (Exception ex)
                     {
-                        response.Base64Signature = ex.Message;
+                        response.ErrorMessage = ex.Message;
                     }
                 }
             }
@@ -269,16 +269,15 @@ namespace Lanlefen.Plugin
 
                     byte[] bytes = new byte[4];// get the first 4 bytes
 
-                    stdin.Read(bytes, 0, 4);// read block from stdin
-                    char[] chars = new char[BitConverter.ToInt32(bytes, 0)];
-                    //convert the byte array passed to it to an integer
-                    //representing the number of characters we will receive.
-                    using (StreamReader reader = new StreamReader(stdin))
-                    {
-                        reader.Read(chars, 0, chars.Length);//read the bytes now that we rekon this is what we are getting.
+                    using (BinaryReader reader = new BinaryReader(stdin))
+                    {//unlike a single Read, ReadBytes waits until all the bytes asked for have arrived
+                        bytes = reader.ReadBytes(4);// read block from stdin
+                        //convert the byte array passed to it to an integer
+                        //representing the number of bytes we will receive.
+                        bytes = reader.ReadBytes(BitConverter.ToInt32(bytes, 0));
                     }
                     //deserialize the json content
-                    requestFromClient = JsonConvert.DeserializeObject<Request>(new string(chars));
+                    requestFromClient = JsonConvert.DeserializeObject<Request>(Encoding.UTF8.GetString(bytes));
                 }
             }
             catch (Exception ex)

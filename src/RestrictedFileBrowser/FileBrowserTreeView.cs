@@ -95,8 +95,9 @@ namespace Lanlefen.Plugin.RestrictedFileBrowser
                 if (node.FileName.Equals(rfb.DirectoryHeaderText))
                 {
                     // The header row holds both column titles. A click left of x = 635 counts as
-                    // the Name column, and any other click counts as Date Modified. mouseX holds
-                    // the x position of the last MouseClick on the tree.
+                    // the Name column, and any other click counts as Date Modified. The selection
+                    // comes on mouse down, before MouseClick, so the pointer is read here.
+                    mouseX = folderStructure.PointToClient(MousePosition).X;
                     if (mouseX < 635)
                     {
                         // Clicking the same column again switches it to descending order. Coming
@@ -157,6 +158,10 @@ namespace Lanlefen.Plugin.RestrictedFileBrowser
             if (webClient != null)
             {
                 webClient.CancelAsync();
+            }
+            if (uploadBgWorker != null)
+            {
+                uploadBgWorker.CancelAsync();
             }
             DialogResult = DialogResult.Cancel;
         }
@@ -258,8 +263,8 @@ namespace Lanlefen.Plugin.RestrictedFileBrowser
                 {
                     if (data.SubLevel == subLevel)
                     {
+                        // No break: a later folder at this level is the more recent one.
                         parentOfCurrentNode = folder;
-                        break;
                     }
                     else
                     {
@@ -312,10 +317,10 @@ namespace Lanlefen.Plugin.RestrictedFileBrowser
 
         private void BeginUpload(TreeNode selectedNode)
         {
-            Entities.RestrictedFileBrowserData node = (Entities.RestrictedFileBrowserData)selectedNode.Tag;
-            // The header row is excluded so that selecting it sorts the list instead of uploading
-            // it.
-            if (!node.IsDirectory && !node.FileName.Equals(rfb.DirectoryHeaderText))
+            Entities.RestrictedFileBrowserData node = (Entities.RestrictedFileBrowserData)selectedNode?.Tag;
+            // With no node selected nothing is uploaded. The header row is excluded so that
+            // selecting it sorts the list instead of uploading it.
+            if (node != null && !node.IsDirectory && !node.FileName.Equals(rfb.DirectoryHeaderText))
             {
                 SelectedFilename = node.FileName;
                 lblFilename.Text = "Uploading '" + node.FileName + "', please wait.";
@@ -444,7 +449,7 @@ namespace Lanlefen.Plugin.RestrictedFileBrowser
 
         private void ClientUploadFileCompleted(Object sender, UploadFileCompletedEventArgs e)
         {
-            DialogResult = DialogResult.OK;
+            EndUpload(e);
         }
 
         private void InitBgWorker()
@@ -467,11 +472,33 @@ namespace Lanlefen.Plugin.RestrictedFileBrowser
                 BlockSize = 1000;
             }
             fileUploader.UploadDataSlices(uploadBgWorker, BlockSize);
+            // An upload stopped by Cancel ends the worker as cancelled, not as done.
+            e.Cancel = uploadBgWorker.CancellationPending;
         }
 
         private void uploadBgWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            DialogResult = DialogResult.OK;
+            EndUpload(e);
+        }
+
+        /// <summary>
+        /// Closes the dialog as the upload ended: Cancel, Abort with the error in ErrorMessage, or OK.
+        /// </summary>
+        private void EndUpload(AsyncCompletedEventArgs e)
+        {
+            if (e.Cancelled)
+            {
+                DialogResult = DialogResult.Cancel;
+            }
+            else if (e.Error != null)
+            {
+                ErrorMessage = "Error 9000-0104: " + e.Error.Message;
+                DialogResult = DialogResult.Abort;
+            }
+            else
+            {
+                DialogResult = DialogResult.OK;
+            }
         }
 
         private void uploadBgWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)

@@ -80,9 +80,9 @@ namespace Lanlefen.Plugin.RestrictedFileBrowser
                     }
 
                     progressBarTotal += progressBarIncrement;
-                    // The value is at least 1 so the bar shows movement. The report is capped at
-                    // 100 because the line estimate can overshoot.
-                    progressBarValue = Math.Max((int)progressBarTotal, 1);
+                    // The value is at least 1 so the bar shows movement, and capped at 100 because
+                    // the line estimate can overshoot.
+                    progressBarValue = Math.Min(Math.Max((int)progressBarTotal, 1), 100);
 
                     //Report the progress and check for cancellation.
                     string progressText = string.Format("File Upload Progress: {0}%", progressBarValue.ToString());

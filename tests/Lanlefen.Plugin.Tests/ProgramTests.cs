@@ -30,7 +30,10 @@ namespace Lanlefen.Plugin.Tests
             byte[] certificate = File.ReadAllBytes(Path.Combine(tokenFolder, "cert.der"));
             string thumbprint = BitConverter.ToString(SHA1.Create().ComputeHash(certificate)).Replace("-", "");
 
-            Assert.Contains("~CertificateThumbprint~:~" + thumbprint + "~", Run("{\"PluginTask\":\"GetThumbprint\",\"DllName\":\"" + SoftHsm + "\"}"));
+            foreach (bool inPieces in new[] { false, true })
+            {
+                Assert.Contains("~CertificateThumbprint~:~" + thumbprint + "~", Run("{\"PluginTask\":\"GetThumbprint\",\"DllName\":\"" + SoftHsm + "\"}", inPieces: inPieces));
+            }
         }
 
         [Fact]
@@ -61,7 +64,8 @@ namespace Lanlefen.Plugin.Tests
             }
         }
 
-        internal static string Run(string request, string softHsmConf = null)
+        /// <param name="inPieces">the request reaches stdin in two pieces, a moment apart, as a pipe may deliver it</param>
+        internal static string Run(string request, string softHsmConf = null, bool inPieces = false)
         {
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lanlefen.Plugin.exe");
             ProcessStartInfo startInfo = new ProcessStartInfo("mono", "\"" + exe + "\"")
@@ -79,7 +83,11 @@ namespace Lanlefen.Plugin.Tests
                 byte[] bytes = Encoding.UTF8.GetBytes(request);
                 Stream stdin = process.StandardInput.BaseStream;
                 stdin.Write(BitConverter.GetBytes(bytes.Length), 0, 4);
-                stdin.Write(bytes, 0, bytes.Length);
+                int firstPiece = inPieces ? bytes.Length / 2 : bytes.Length;
+                stdin.Write(bytes, 0, firstPiece);
+                stdin.Flush();
+                System.Threading.Thread.Sleep(inPieces ? 500 : 0);
+                stdin.Write(bytes, firstPiece, bytes.Length - firstPiece);
                 stdin.Close();
                 BinaryReader stdout = new BinaryReader(process.StandardOutput.BaseStream);
                 string reply = Encoding.UTF8.GetString(stdout.ReadBytes(stdout.ReadInt32()));

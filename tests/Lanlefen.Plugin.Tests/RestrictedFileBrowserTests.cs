@@ -1,7 +1,10 @@
 using Lanlefen.Plugin.Entities.Json;
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 using Browser = Lanlefen.Plugin.RestrictedFileBrowser.RestrictedFileBrowser;
 
@@ -64,6 +67,46 @@ namespace Lanlefen.Plugin.Tests
             Assert.Equal("Name".PadRight(80) + "Date Modified", browser.FileBrowserData[1].LinkText);
             Assert.Equal("a.txt".PadRight(80) + new DateTime(2021, 1, 1).ToShortDateString(), browser.FileBrowserData[2].LinkText);
             Assert.Equal(Path.Combine(root, "a.txt"), browser.FileBrowserData[2].FullPath);
+        }
+
+        [Fact]
+        public void TheTreeShowsEachFolderUnderItsOwnParent()
+        {
+            Directory.CreateDirectory(Path.Combine(root, "sub", "other"));
+            Directory.CreateDirectory(Path.Combine(root, "tub", "x"));
+            Directory.CreateDirectory(Path.Combine(root, "tub", "y"));
+            string[] paths = null;
+            ScreenUser.RunTask("UploadFromRestrictedFolder", new Request { StartDirectory = root }, form =>
+            {
+                paths = Nodes(ScreenUser.Controls(form).OfType<TreeView>().Single().Nodes).Select(node => node.FullPath).ToArray();
+                ScreenUser.Click(form, "Cancel");
+            });
+
+            foreach (string folder in new[] { @"sub\deeper", @"sub\other", @"tub\x", @"tub\y" })
+            {
+                Assert.Contains(Path.GetFileName(root) + @"\" + folder, paths);
+            }
+        }
+
+        [Fact]
+        public void SelectingTheHeaderRowSortsByTheColumnUnderThePointer()
+        {
+            string[] files = null;
+            ScreenUser.RunTask("UploadFromRestrictedFolder", new Request { StartDirectory = root, DirectoryLocked = true }, form =>
+            {
+                TreeView tree = ScreenUser.Controls(form).OfType<TreeView>().Single();
+                Cursor.Position = tree.PointToScreen(new Point(700, tree.Nodes[0].Nodes[0].Bounds.Y + 2));
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                files = tree.Nodes[0].Nodes.Cast<TreeNode>().Skip(1).Select(node => node.Text.Split(' ')[0]).ToArray();
+                ScreenUser.Click(form, "Cancel");
+            });
+
+            Assert.Equal(new[] { "b.txt", "c.txt", "a.txt" }, files);
+        }
+
+        private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(node => new[] { node }.Concat(Nodes(node.Nodes)));
         }
 
         [Fact]

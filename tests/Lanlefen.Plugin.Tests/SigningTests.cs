@@ -45,11 +45,18 @@ namespace Lanlefen.Plugin.Tests
         }
 
         [Fact]
-        public void CancelInTheSignDataDialogGivesError0102()
+        public void CancelInTheSignDataDialogOrAFailedSigningGiveAnErrorAndNoSignature()
         {
             Response response = ScreenUser.RunTask("SignWithSmartCard", SignRequest(true), form => ScreenUser.Click(form, "Cancel"));
 
             Assert.Equal("Error 9000-0102: User cancelled signing operation.", response.ErrorMessage);
+            Assert.Null(response.Base64Signature);
+
+            Request request = SignRequest(true);
+            request.DllName = "/no/such/pkcs11.so";
+            response = ScreenUser.RunTask("SignWithSmartCard", request, form => ScreenUser.Click(form, "Sign"));
+
+            Assert.StartsWith("Error 9000-0106: ", response.ErrorMessage);
             Assert.Null(response.Base64Signature);
         }
 

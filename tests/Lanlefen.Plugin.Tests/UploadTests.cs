@@ -60,8 +60,7 @@ namespace Lanlefen.Plugin.Tests
 
             Response response = ScreenUser.RunTask("UploadFromRestrictedFolder", request, form =>
             {
-                TreeView tree = ScreenUser.Controls(form).OfType<TreeView>().Single();
-                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(node => node.Text.StartsWith(name + " "));
+                Pick(form, name);
                 ScreenUser.Click(form, "Upload File");
             });
 
@@ -71,6 +70,51 @@ namespace Lanlefen.Plugin.Tests
             {
                 Assert.Contains(url + "?submissionId=" + response.SubmissionId + " Bearer abc", File.ReadAllLines(Path.Combine(stored, "requests.log")));
             }
+        }
+
+        [Theory]
+        [InlineData("/UploadFile.aspx", "")]
+        [InlineData("/WorkflowRuntime/LanleFenRuntimeService.asmx", "6f9619ff-8b86-d011-b42d-00c04fc964ff")]
+        public void AnUploadThatFailsGivesAnErrorAndNoFileName(string url, string bearerToken)
+        {
+            string path = WriteLines("gone.txt", 10);
+            Request request = new Request { StartDirectory = folder, Url = WebApplication + url, BearerToken = bearerToken };
+
+            Response response = ScreenUser.RunTask("UploadFromRestrictedFolder", request, form =>
+            {
+                Pick(form, "gone.txt");
+                File.Delete(path);
+                ScreenUser.Click(form, "Upload File");
+            });
+
+            Assert.StartsWith("Error 9000-0104: ", response.ErrorMessage);
+            Assert.Null(response.SelectedFileName);
+        }
+
+        [Fact]
+        public void CancelStopsTheBlocksOfAServiceUpload()
+        {
+            string token = Guid.NewGuid().ToString();
+            WriteLines("cancelled.csv", 3000);
+            Request request = new Request { StartDirectory = folder, Url = WebApplication + "/WorkflowRuntime/LanleFenRuntimeService.asmx", BearerToken = token };
+
+            Response response = ScreenUser.RunTask("UploadFromRestrictedFolder", request, form =>
+            {
+                Pick(form, "cancelled.csv");
+                ScreenUser.Click(form, "Upload File");
+                ScreenUser.Click(form, "Cancel");
+            });
+            System.Threading.Thread.Sleep(2000);  // Time enough for an upload that went on to store every line.
+
+            Assert.Equal("Error 9000-0103: User cancelled uploading 'cancelled.csv'.", response.ErrorMessage);
+            string storedFile = Path.Combine(stored, token + "_cancelled.csv");
+            Assert.True(!File.Exists(storedFile) || File.ReadAllLines(storedFile).Length < 3000);
+        }
+
+        private static void Pick(Form form, string name)
+        {
+            TreeView tree = ScreenUser.Controls(form).OfType<TreeView>().Single();
+            tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(node => node.Text.StartsWith(name + " "));
         }
     }
 }
