@@ -267,7 +267,7 @@ namespace Lanlefen.Plugin
                 using (Stream stdin = Console.OpenStandardInput())
                 {//open the standard in as a stream
 
-                    byte[] bytes = new byte[4];// get the first 4 bytes
+                    byte[] bytes;// the first 4 bytes, then the message
 
                     using (BinaryReader reader = new BinaryReader(stdin))
                     {//unlike a single Read, ReadBytes waits until all the bytes asked for have arrived

@@ -86,7 +86,7 @@ namespace Lanlefen.Plugin.RestrictedFileBrowser
 
                     //Report the progress and check for cancellation.
                     string progressText = string.Format("File Upload Progress: {0}%", progressBarValue.ToString());
-                    bgWorker.ReportProgress(Math.Min(progressBarValue, 100), progressText);
+                    bgWorker.ReportProgress(progressBarValue, progressText);
                     // Cancellation is checked once per line. A cancelled upload skips the final
                     // block, so only the blocks already sent are stored.
                     if (bgWorker.CancellationPending)
