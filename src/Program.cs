@@ -150,9 +150,7 @@ namespace Lanlefen.Plugin
 
             if (selectionResult == DialogResult.OK)
             {
-                bool searchAllFolders = signData.SearchAllFolders;
-
-                using (SmartCardReader scardReader = new SmartCardReader(request.IsDetached, request.DllName, request.SigningAlgorithm, searchAllFolders))
+                using (SmartCardReader scardReader = new SmartCardReader(request.IsDetached, request.DllName, request.SigningAlgorithm, signData.SearchAllFolders))
                 {
                     try
                     {
@@ -246,8 +244,7 @@ namespace Lanlefen.Plugin
             Response response = new Response();
             response.PluginVersion = "1.1.1.1";
 
-            string version = JsonConvert.SerializeObject(response).Replace("\"", "~");
-            return version;
+            return JsonConvert.SerializeObject(response).Replace("\"", "~");
         }
         /// <summary>
         /// Since Google Chrome uses the Native Messaging concept extensively to minimise its data

@@ -81,8 +81,7 @@ namespace Lanlefen.Plugin.RestrictedFileBrowser
 
         private void folderStructure_DoubleClick(object sender, EventArgs e)
         {
-            TreeNode selectedNode = folderStructure.SelectedNode;
-            BeginUpload(selectedNode);
+            BeginUpload(folderStructure.SelectedNode);
         }
 
         private void folderStructure_AfterSelect(object sender, TreeViewEventArgs e)
@@ -149,8 +148,7 @@ namespace Lanlefen.Plugin.RestrictedFileBrowser
 
         private void btnUploadFile_Click(object sender, EventArgs e)
         {
-            TreeNode selectedNode = folderStructure.SelectedNode;
-            BeginUpload(selectedNode);
+            BeginUpload(folderStructure.SelectedNode);
         }
 
         private void btnCancel_Click(object sender, EventArgs e)

@@ -139,14 +139,11 @@ namespace Lanlefen.Plugin.RestrictedFileBrowser
             ++CurrentSubLevel;
             ScanFiles(startDirectory);
 
-            var dirName = default(string);
             var dirNames = Directory.GetDirectories(startDirectory);
             if (dirNames != null && dirNames.Length > 0)
             {
-                foreach (var currentDirectory in dirNames)
+                foreach (var dirName in dirNames)
                 {
-                    dirName = currentDirectory;
-
                     FileBrowserData.Add(new RestrictedFileBrowserData
                     {
                         FullPath = dirName,
@@ -168,14 +165,13 @@ namespace Lanlefen.Plugin.RestrictedFileBrowser
             var theFolder = new DirectoryInfo(currentDirectory);
             foreach (FileInfo file in theFolder.GetFiles())
             {
-                var LastModifiedDate = file.LastWriteTime;
                 restrictedFileBrowserData.Add(new RestrictedFileBrowserData
                 {
                     FullPath = file.FullName,
                     LinkText = GetLinkText(file.FullName),
                     IsDirectory = false,
                     SubLevel = CurrentSubLevel,
-                    LastModifiedDate = LastModifiedDate
+                    LastModifiedDate = file.LastWriteTime
                 });
             }
 
