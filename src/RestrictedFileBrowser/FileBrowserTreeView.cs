@@ -438,7 +438,7 @@ namespace Lanlefen.Plugin.RestrictedFileBrowser
             // of 2048 bytes gives 25. Only values in (0, 100] reach the ProgressBar, which rejects
             // anything outside its range.
             long totalBytes = e.TotalBytesToSend > 0 ? e.TotalBytesToSend : 1;
-            double p = (((double)e.BytesSent / (double)totalBytes) * 100);
+            double p = (((double)e.BytesSent / totalBytes) * 100);
             if (p > 0 && p <= 100)
             {
                 progressBar.Value = (int) p;

@@ -21,7 +21,7 @@ namespace Lanlefen.Plugin.Entities.Pkcs11
         public Token(ISlot slot, string manufacturerId, string model, string serialNumber, string label)
         {
             // A slot is required; the other fields may be null.
-            if ((object)slot == null)
+            if (slot == null)
                 throw new ArgumentNullException("slot");
 
             Slot = slot;
