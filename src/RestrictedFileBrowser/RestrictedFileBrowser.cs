@@ -175,14 +175,14 @@ namespace Lanlefen.Plugin.RestrictedFileBrowser
                 });
             }
 
-            foreach (var restrictedFileBrowser in restrictedFileBrowserData)
+            foreach (var fileRow in restrictedFileBrowserData)
             {
-                restrictedFileBrowser.FileName = restrictedFileBrowser.LinkText;
+                fileRow.FileName = fileRow.LinkText;
                 // Pads the name to 80 characters so the date lines up in a column, e.g. "a.txt"
                 // followed by 75 spaces and then the short date. Names of 80 characters or more
                 // are not truncated and push the date right.
-                restrictedFileBrowser.LinkText = restrictedFileBrowser.LinkText.PadRight(filenameHeaderLength, ' ')
-                    + restrictedFileBrowser.LastModifiedDate.ToShortDateString();
+                fileRow.LinkText = fileRow.LinkText.PadRight(filenameHeaderLength, ' ')
+                    + fileRow.LastModifiedDate.ToShortDateString();
             }
 
             // OrderBy must be set before scanning, since a null value throws here. Any
